@@ -111,6 +111,11 @@ public class Globals
 	/// GameTask.IsTaskTypeAvailable.
 	/// </summary>
 	public static int gMapBacksCount = 24;
+	/// <summary>
+	/// Levels in each location, from location 1 on. A placeholder of 20 each for the game's level data,
+	/// which is not in this repository.
+	/// </summary>
+	public static List<int> gLevelsInLocationCount = new List<int>(System.Linq.Enumerable.Repeat(20, gMapBacksCount));
 	public static float gNeedDlgLayerScale = 1.0f;
 	public static float gNeedHudScale = 1.0f;
 	public static float gLowResolutionScale = 1.0f;
