@@ -78,7 +78,7 @@ public class GameTextManager
 			}
 
 			string[] tempData = line.Split(' ');
-			if (tempData.Length < 2)
+			if (tempData.Length < 1)
 			{
 				continue;
 			}

@@ -28,6 +28,7 @@ public class GameAppTests : GameTestBase
 		{
 			Assert.Equal("Inner  spaces stay", texts.GetGameText(1));
 			Assert.Equal("Plain", texts.GetGameText(2));
+			Assert.Equal(" ", texts.GetGameText(5));
 			Assert.Equal(string.Empty, texts.GetGameText(7));
 			Assert.Equal(string.Empty, texts.GetGameText(99));
 		}
