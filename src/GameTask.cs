@@ -690,7 +690,7 @@ public class GameTask
 	{
 		// Example: with have 40, last 10 and need 50, progress is 0.6. A need of 0 would divide by
 		// zero. The result is capped at 1, but nothing keeps it from going below 0.
-		float progress = (float)(m_have - m_collectedLastTime) / (float)m_need;
+		float progress = (float)(m_have - m_collectedLastTime) / m_need;
 		if (progress > 1.0f)
 		{
 			progress = 1.0f;
