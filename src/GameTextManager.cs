@@ -36,11 +36,9 @@ public class GameTextManager
 		
 		foreach (KeyValuePair<int, string> data in m_gameTexts)
 		{
-			int foundedIndex = data.Value.IndexOf(from);
-			if (foundedIndex >= 0)
+			if (data.Value.IndexOf(from) >= 0)
 			{
-				string replaced = data.Value.Replace(from, to);
-				replaceStrings[data.Key] = replaced;
+				replaceStrings[data.Key] = data.Value.Replace(from, to);
 			}
 		}
 		
@@ -92,8 +90,7 @@ public class GameTextManager
 			int gameTextStartIndex = line.IndexOf(' ');
 			if (gameTextStartIndex != -1)
 			{
-				bool tryParceResult = Int32.TryParse(line.Substring(0, gameTextStartIndex), out textId);
-				if (!tryParceResult)
+				if (!Int32.TryParse(line.Substring(0, gameTextStartIndex), out textId))
 				{
 					CommonFunctions.myassert(false, string.Empty);
 				}
