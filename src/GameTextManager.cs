@@ -50,10 +50,10 @@ public class GameTextManager
 	
 	private void ParseGameText()
 	{
-		TextAsset bindata = Resources.Load("data/game_texts" + Globals.gLangPostfix) as TextAsset;
+		TextAsset textsAsset = Resources.Load("data/game_texts" + Globals.gLangPostfix) as TextAsset;
 		// Both CR and LF act as separators, and empty entries are dropped, so blank lines never
 		// reach the loop.
-		string[] lines = bindata.text.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+		string[] lines = textsAsset.text.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 		
 		if (lines.Length == 0)
 		{
@@ -75,13 +75,13 @@ public class GameTextManager
 				continue;
 			}
 
-			string[] tempData = line.Split(' ');
-			if (tempData.Length < 1)
+			string[] words = line.Split(' ');
+			if (words.Length < 1)
 			{
 				continue;
 			}
 
-			if (tempData[0] == string.Empty)
+			if (words[0] == string.Empty)
 			{
 				continue;
 			}
